@@ -1,0 +1,6 @@
+namespace TestDriven.Framework
+{
+	public interface ITestListener
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace TestDriven.Framework
+{
+	public enum TestRunState
+	{
+		NoTests,
+		Success,
+		Failure
+	}
+}
