@@ -1,0 +1,7 @@
+namespace TestDriven.TestRunner.Framework
+{
+	public interface ITestListener
+	{
+		void TestFinished(TestResultSummary summary);
+	}
+}

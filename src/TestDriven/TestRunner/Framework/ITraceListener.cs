@@ -1,0 +1,7 @@
+namespace TestDriven.TestRunner.Framework
+{
+	public interface ITraceListener
+	{
+		void WriteLine(string text);
+	}
+}

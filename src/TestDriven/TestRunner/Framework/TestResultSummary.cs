@@ -1,0 +1,9 @@
+using System;
+
+namespace TestDriven.TestRunner.Framework
+{
+	public class TestResultSummary : TestRunResult
+	{
+		public TimeSpan TimeSpan;
+	}
+}
