@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Threading;
 
 using TestDriven.AdHoc.TestRunner;
@@ -6,14 +7,26 @@ using Xunit;
 
 namespace TestDriven.Tests
 {
-	public class AdHocTestRunnerTests
+	// Each test hands itself to the runner as both listeners.
+	public class AdHocTestRunnerTests : ITestListener, ITraceListener
 	{
-		private RecordingListener _listener = new RecordingListener();
+		private List<TestResultSummary> _finished = new List<TestResultSummary>();
+		private List<string> _lines = new List<string>();
 		private AdHocTestRunner _runner = new AdHocTestRunner();
+
+		void ITestListener.TestFinished(TestResultSummary summary)
+		{
+			_finished.Add(summary);
+		}
+
+		void ITraceListener.WriteLine(string text)
+		{
+			_lines.Add(text);
+		}
 
 		private TestRunResult run(string cref)
 		{
-			return _runner.Run(_listener, _listener, typeof(Samples).Assembly.Location, cref);
+			return _runner.Run(this, this, typeof(Samples).Assembly.Location, cref);
 		}
 
 		[Fact]
@@ -22,8 +35,8 @@ namespace TestDriven.Tests
 			TestRunResult result = run("M:TestDriven.Tests.Samples.Describe(System.String[],System.String,System.Int32)");
 
 			Assert.True(result.IsSuccess);
-			Assert.True(Assert.Single(_listener.Finished).IsSuccess);
-			Assert.Equal(new string[] { "0 null 0" }, _listener.Lines.ToArray());
+			Assert.True(Assert.Single(_finished).IsSuccess);
+			Assert.Equal(new string[] { "0 null 0" }, _lines.ToArray());
 		}
 
 		[Fact]
@@ -33,7 +46,7 @@ namespace TestDriven.Tests
 
 			Assert.True(result.IsFailure);
 			Assert.Equal("sample failure", result.Message);
-			Assert.True(_listener.Finished[0].IsFailure);
+			Assert.True(_finished[0].IsFailure);
 			Assert.True(Samples.Disposed);
 		}
 
@@ -43,7 +56,7 @@ namespace TestDriven.Tests
 		public void RunsPropertyGetterAndMain(string cref, string value)
 		{
 			Assert.True(run(cref).IsSuccess);
-			Assert.Equal(new string[] { value }, _listener.Lines.ToArray());
+			Assert.Equal(new string[] { value }, _lines.ToArray());
 		}
 
 		[Theory]
@@ -56,7 +69,7 @@ namespace TestDriven.Tests
 		public void ReportsWhatItCannotRun(string cref, string message)
 		{
 			Assert.Null(run(cref));
-			Assert.Contains(message, _listener.Lines[0]);
+			Assert.Contains(message, _lines[0]);
 		}
 
 		[Fact]
@@ -81,7 +94,7 @@ namespace TestDriven.Tests
 			_runner.Abort();
 
 			Assert.True(thread.Join(10000));
-			Assert.True(_listener.Finished[0].IsFailure);
+			Assert.True(_finished[0].IsFailure);
 		}
 	}
 }

@@ -2,27 +2,49 @@ using System.Reflection;
 
 using TestDriven.AdHoc.TestRunner;
 using TestDriven.Framework;
+using TestDriven.Tests;
 using Xunit;
+
+[assembly: CustomTestRunner(typeof(CustomTestRunnerTests))]
 
 namespace TestDriven.Tests
 {
-	public class CustomTestRunnerTests
+	// This assembly names the class as its runner, and the tests hand it in as the listener.
+	public class CustomTestRunnerTests : ITestRunner, ITestListener
 	{
-		private RecordingListener _listener = new RecordingListener();
+		private static object[] _lastCall;
 		private CustomTestRunner _runner = new CustomTestRunner();
+
+		TestRunState ITestRunner.RunAssembly(ITestListener testListener, Assembly assembly)
+		{
+			_lastCall = new object[] { testListener, assembly };
+			return TestRunState.Failure;
+		}
+
+		TestRunState ITestRunner.RunNamespace(ITestListener testListener, Assembly assembly, string ns)
+		{
+			_lastCall = new object[] { testListener, assembly, ns };
+			return TestRunState.Failure;
+		}
+
+		TestRunState ITestRunner.RunMember(ITestListener testListener, Assembly assembly, MemberInfo member)
+		{
+			_lastCall = new object[] { testListener, assembly, member };
+			return TestRunState.Failure;
+		}
 
 		[Fact]
 		public void HandsEachRunToTheRunnerTheAssemblyNames()
 		{
-			Assembly assembly = typeof(RecordingRunner).Assembly;
-			MethodInfo member = typeof(Samples).GetMethod("Fail");
+			Assembly assembly = GetType().Assembly;
+			MemberInfo member = GetType();
 
-			Assert.Equal(TestRunState.Failure, _runner.RunAssembly(_listener, assembly));
-			Assert.Equal(new object[] { _listener, assembly }, RecordingRunner.LastCall);
-			Assert.Equal(TestRunState.Failure, _runner.RunNamespace(_listener, assembly, "TestDriven.Tests"));
-			Assert.Equal(new object[] { _listener, assembly, "TestDriven.Tests" }, RecordingRunner.LastCall);
-			Assert.Equal(TestRunState.Failure, _runner.RunMember(_listener, assembly, member));
-			Assert.Equal(new object[] { _listener, assembly, member }, RecordingRunner.LastCall);
+			Assert.Equal(TestRunState.Failure, _runner.RunAssembly(this, assembly));
+			Assert.Equal(new object[] { this, assembly }, _lastCall);
+			Assert.Equal(TestRunState.Failure, _runner.RunNamespace(this, assembly, "TestDriven.Tests"));
+			Assert.Equal(new object[] { this, assembly, "TestDriven.Tests" }, _lastCall);
+			Assert.Equal(TestRunState.Failure, _runner.RunMember(this, assembly, member));
+			Assert.Equal(new object[] { this, assembly, member }, _lastCall);
 		}
 
 		[Fact]
@@ -30,9 +52,9 @@ namespace TestDriven.Tests
 		{
 			Assembly assembly = typeof(CustomTestRunner).Assembly;
 
-			Assert.Equal(TestRunState.NoTests, _runner.RunAssembly(_listener, assembly));
-			Assert.Equal(TestRunState.NoTests, _runner.RunNamespace(_listener, assembly, "TestDriven"));
-			Assert.Equal(TestRunState.NoTests, _runner.RunMember(_listener, assembly, typeof(CustomTestRunner)));
+			Assert.Equal(TestRunState.NoTests, _runner.RunAssembly(this, assembly));
+			Assert.Equal(TestRunState.NoTests, _runner.RunNamespace(this, assembly, "TestDriven"));
+			Assert.Equal(TestRunState.NoTests, _runner.RunMember(this, assembly, typeof(CustomTestRunner)));
 		}
 	}
 }

@@ -3,9 +3,6 @@ using System.Threading;
 
 namespace TestDriven.Tests
 {
-	/// <summary>
-	/// The members that the tests run through AdHocTestRunner.
-	/// </summary>
 	public class Samples : IDisposable
 	{
 		public static bool Disposed;
