@@ -1,5 +1,5 @@
 // A small replacement for the outside library of this name, which can't be had here: it finds
-// the member that an XML documentation id names, for the ids the runners hand it.
+// the member that an XML documentation id ("T:", "M:" or "P:") names, and throws for any other.
 using System;
 using System.Reflection;
 
@@ -8,14 +8,8 @@ namespace TortaTec.Xml.Documentation
 	public class MemberInfoUtilities
 	{
 		private const BindingFlags AllMembers =
-			BindingFlags.Static |
-			BindingFlags.Instance |
-			BindingFlags.Public |
-			BindingFlags.NonPublic;
+			BindingFlags.Static | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
-		/// <summary>
-		/// Handles "T:", "M:" and "P:" ids; anything else, or a member that isn't there, throws.
-		/// </summary>
 		public static MemberInfo FindMemberInfo(Assembly assembly, string cref)
 		{
 			MemberInfo member = null;

@@ -4,9 +4,6 @@ using TestDriven.TestRunner.Framework;
 
 namespace TestDriven.TestRunner
 {
-	/// <summary>
-	/// While it lives, passes the Trace output on to an ITraceListener.
-	/// </summary>
 	public class TraceListenerInitializer : TraceListener
 	{
 		private ITraceListener _traceListener;
