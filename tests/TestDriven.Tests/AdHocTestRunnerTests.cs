@@ -70,6 +70,7 @@ namespace TestDriven.Tests
 		{
 			Assert.Null(run(cref));
 			Assert.Contains(message, _lines[0]);
+			Assert.Empty(_finished);
 		}
 
 		[Fact]

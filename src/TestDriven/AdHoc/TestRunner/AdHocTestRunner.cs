@@ -116,6 +116,7 @@ namespace TestDriven.AdHoc.TestRunner {
 			DateTime start = DateTime.Now;
 			Exception exception = null;
 			TestResultSummary resultSummary = null;
+			bool started = true;
 
 			// run method
 			try
@@ -144,6 +145,7 @@ namespace TestDriven.AdHoc.TestRunner {
 					{
 						traceListener.WriteLine(
 							"The containing class must have a default constructor.");
+						started = false;
 						return null;
 					}
 
@@ -198,7 +200,8 @@ namespace TestDriven.AdHoc.TestRunner {
 					resultSummary.Message = exception.Message;
 					resultSummary.StackTrace = exception.ToString();
 				}
-				testListener.TestFinished(resultSummary);
+				if (started)
+					testListener.TestFinished(resultSummary);
 			}
 
 			// The summary fields are copied into the result returned to the caller.
