@@ -220,8 +220,10 @@ namespace TestDriven.AdHoc.TestRunner {
 
 		public void Abort()
 		{
-			if (_thread != null)
-				_thread.Abort();
+			// Read once: Run may clear the field between a check and the call.
+			Thread thread = _thread;
+			if (thread != null)
+				thread.Abort();
 		}
 
 	}
