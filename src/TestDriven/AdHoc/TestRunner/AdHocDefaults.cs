@@ -11,8 +11,7 @@ namespace TestDriven.AdHoc.TestRunner
 			if (member is MethodInfo) 
 			{
 				// return
-				MethodInfo method = (MethodInfo) member;
-				return method;
+				return (MethodInfo) member;
 			}
 			
 			// if it's a property
@@ -41,9 +40,8 @@ namespace TestDriven.AdHoc.TestRunner
 						BindingFlags.NonPublic;
 					// GetMethod throws AmbiguousMatchException when overloads share the name,
 					// which the catch below reports as a readable error.
-					MethodInfo method = type.GetMethod("Main", bindingFlags);
 					// This may be null when the type has no Main; the caller reports that case.
-					return method;
+					return type.GetMethod("Main", bindingFlags);
 				}
 				catch (AmbiguousMatchException)
 				{

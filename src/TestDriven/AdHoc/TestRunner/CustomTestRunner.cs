@@ -38,8 +38,7 @@ namespace TestDriven.AdHoc.TestRunner
 
 			// Passing true allows a non-public parameterless constructor; the type must implement
 			// ITestRunner or the cast throws.
-			ITestRunner testRunner = (ITestRunner) Activator.CreateInstance(testRunnerType, true);
-			return testRunner;
+			return (ITestRunner) Activator.CreateInstance(testRunnerType, true);
 		}
 
 		private static Type findTestRunnerType(Assembly assembly)
