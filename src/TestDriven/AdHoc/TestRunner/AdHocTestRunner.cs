@@ -163,7 +163,7 @@ namespace TestDriven.AdHoc.TestRunner {
 						// The instance is disposed even when the call throws, so resources it
 						// holds are released.
 						IDisposable disposable = instance as IDisposable;
-						if (instance is IDisposable)
+						if (disposable != null)
 							disposable.Dispose();
 					}
 				}
