@@ -205,16 +205,16 @@ namespace TestDriven.AdHoc.TestRunner {
 			}
 
 			// The summary fields are copied into the result returned to the caller.
-			TestRunResult result2 = new TestRunResult();
-			result2.IsExecuted = resultSummary.IsExecuted;
-			result2.IsFailure = resultSummary.IsFailure;
-			result2.IsSuccess = resultSummary.IsSuccess;
-			result2.Message = resultSummary.Message;
-			result2.Name = resultSummary.Name;
-			result2.StackTrace = resultSummary.StackTrace;
-			result2.TestRunner = resultSummary.TestRunner;
-			result2.TotalTests = resultSummary.TotalTests;
-			return result2;
+			TestRunResult runResult = new TestRunResult();
+			runResult.IsExecuted = resultSummary.IsExecuted;
+			runResult.IsFailure = resultSummary.IsFailure;
+			runResult.IsSuccess = resultSummary.IsSuccess;
+			runResult.Message = resultSummary.Message;
+			runResult.Name = resultSummary.Name;
+			runResult.StackTrace = resultSummary.StackTrace;
+			runResult.TestRunner = resultSummary.TestRunner;
+			runResult.TotalTests = resultSummary.TotalTests;
+			return runResult;
 
 		}
 
